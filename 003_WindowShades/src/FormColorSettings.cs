@@ -87,7 +87,7 @@ namespace WindowShades {
         saturationGreenColorTrackBar.Value = shade.Saturation;
         valueBlueColorTrackBar.Value = shade.Value;
         settingSliders = false;
-        colorMap.Mode = ColorPicker.ColorMapMode.Hsv;
+        colorMap.Mode = ColorPicker.ColorMapMode.HSV;
       } else {
         hueRedGroupBox.Text = "Red";
         saturationGreenGroupBox.Text = "Green";
@@ -101,7 +101,7 @@ namespace WindowShades {
         saturationGreenColorTrackBar.Value = color.G;
         valueBlueColorTrackBar.Value = color.B;
         settingSliders = false;
-        colorMap.Mode = ColorPicker.ColorMapMode.Rgb;
+        colorMap.Mode = ColorPicker.ColorMapMode.RGB;
       }
       Icon = Properties.Resources.Monitor;
       // Runs last, after the slider modes for the restored colour space are set, so the values are
@@ -477,7 +477,7 @@ namespace WindowShades {
         saturationGreenColorTrackBar.Value = shade.Saturation;
         valueBlueColorTrackBar.Value = shade.Value;
         settingSliders = false;
-        colorMap.Mode = ColorPicker.ColorMapMode.Hsv;
+        colorMap.Mode = ColorPicker.ColorMapMode.HSV;
       } else {
         hueRedGroupBox.Text = "Red";
         saturationGreenGroupBox.Text = "Green";
@@ -491,7 +491,7 @@ namespace WindowShades {
         saturationGreenColorTrackBar.Value = color.G;
         valueBlueColorTrackBar.Value = color.B;
         settingSliders = false;
-        colorMap.Mode = ColorPicker.ColorMapMode.Rgb;
+        colorMap.Mode = ColorPicker.ColorMapMode.RGB;
       }
     }
     /// <summary>
@@ -767,7 +767,7 @@ namespace WindowShades {
       // 
       this.opacityColorTrackBar.Dock = System.Windows.Forms.DockStyle.Fill;
       this.opacityColorTrackBar.Location = new System.Drawing.Point(3, 16);
-      this.opacityColorTrackBar.Mode = ColorPicker.ColorSliderMode.Alpha;
+      this.opacityColorTrackBar.Mode = ColorPicker.ColorSliderMode.Opacity;
       this.opacityColorTrackBar.Name = "opacityColorTrackBar";
       this.opacityColorTrackBar.Size = new System.Drawing.Size(275, 49);
       this.opacityColorTrackBar.TabIndex = 0;

@@ -275,6 +275,8 @@ namespace WindowShades
                 createParams.Height = Size.Height;
                 createParams.Width = Size.Width;
                 createParams.Parent = IntPtr.Zero;
+                // The caption is the form's text, by which a second instance finds the overlay.
+                createParams.Caption = Text;
                 // A popup style means no caption or border.
                 createParams.Style = StyleFlags;
                 // WS_EX_LAYERED together with WS_EX_TRANSPARENT lets mouse input fall through to

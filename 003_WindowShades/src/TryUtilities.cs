@@ -3,6 +3,11 @@ using System.Threading;
 
 namespace WindowShades
 {
+    /// <summary>
+    /// The code that <see cref="TryUtilities.TryAgain(TryDelegate)"/> runs and retries.
+    /// </summary>
+    public delegate void TryDelegate();
+
     public static class TryUtilities
     {
         private const Int32 defaultTries = 3;
