@@ -14,4 +14,4 @@ if [ -z "${DISPLAY:-}" ]; then
   export DISPLAY=":$(cat "$number")"
 fi
 export HOME="$(mktemp -d)"
-mono "$runner" tests/bin/Debug/Tests.dll -parallel none -noshadow
+mono "$runner" tests/bin/Debug/Tests.dll -parallel none -noshadow -noappdomain

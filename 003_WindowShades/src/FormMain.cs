@@ -757,11 +757,11 @@ namespace WindowShades
                 formColorSettings.FormClosed +=
                     (_sender, _e) =>
                         {
+                            LoadSettings();
+
                             // Save the size and location of the form we'll store to disk.
                             formColorSettingsSize = formColorSettings.Size;
                             formColorSettingsLocation = formColorSettings.Location;
-
-                            LoadSettings();
                         };
 
                 formColorSettings.Show(this);

@@ -1,0 +1,160 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using ExceptionReporter;
+using Xunit;
+
+namespace Tests
+{
+    public class ExceptionReporterTests
+    {
+        private static Exception Thrown(string message, Exception inner = null)
+        {
+            try
+            {
+                throw new InvalidOperationException(message, inner);
+            }
+            catch (Exception e)
+            {
+                return e;
+            }
+        }
+
+        [Fact]
+        public void ExceptionToStringListsInnerAndLoaderExceptions()
+        {
+            Exception chain = new Exception("outer", new Exception("middle", new Exception("inner")));
+            string text = ExceptionUtilities.ExceptionToString(chain);
+            Assert.Contains("Message: outer", text);
+            Assert.Contains("InnerException[0]", text);
+            Assert.Contains("InnerException[1]", text);
+            Assert.Contains("\tMessage: inner", text);
+
+            ReflectionTypeLoadException loader = new ReflectionTypeLoadException(
+                new Type[] { typeof(int) }, new Exception[] { new Exception("first"), new Exception("second", new Exception("cause")) });
+            text = ExceptionUtilities.ExceptionToString(loader);
+            Assert.Contains("LoaderExceptions[1]", text);
+            Assert.Contains("\tMessage: second", text);
+            Assert.Contains("cause", text);
+        }
+
+        [Fact]
+        public void CompareExceptionsMatchesWholeChainsByContent()
+        {
+            Exception a = Thrown("same", new Exception("cause"));
+            Exception b = Thrown("same", new Exception("cause"));
+            Assert.True(ExceptionUtilities.CompareExceptions(a, b));
+            Assert.False(ExceptionUtilities.CompareExceptions(a, Thrown("same")));
+
+            Exception c = new Exception("same", new Exception("cause"));
+            Exception d = new Exception("same", new Exception("cause"));
+            Assert.True(ExceptionUtilities.CompareExceptions(c, d));
+            Assert.False(ExceptionUtilities.CompareExceptions(c, new Exception("same")));
+            Assert.False(ExceptionUtilities.CompareExceptions(c, new Exception("other", new Exception("cause"))));
+            Assert.False(ExceptionUtilities.CompareExceptions(c, null));
+        }
+
+        [Fact]
+        public void ReportWindowShowsTheTextAndOffersTheReport()
+        {
+            ExceptionData data = new ExceptionData(new Exception("x"), "the composed text", true, true, "https://example.com/bug");
+            using (ExceptionVisualizerForm form = new ExceptionVisualizerForm(data))
+            {
+                Control[] all = Descendants(form).ToArray();
+                Assert.Contains(all, c => c is TextBox && c.Text == "the composed text" && ((TextBox)c).ReadOnly);
+                Assert.Contains(all, c => c is Label && c.Text.Contains("will close"));
+                Button report = (Button)all.Single(c => c is Button && c.Text.StartsWith("Report"));
+                form.Show();
+                Assert.True(report.Visible);
+            }
+
+            data = new ExceptionData(new Exception("x"), "text", false, false, "https://example.com/bug");
+            using (ExceptionVisualizerForm form = new ExceptionVisualizerForm(data))
+            {
+                form.Show();
+                Assert.DoesNotContain(Descendants(form), c => c is Label && c.Text.Contains("will close"));
+                Assert.DoesNotContain(Descendants(form), c => c is Button && c.Text.StartsWith("Report") && c.Visible);
+            }
+        }
+
+        [Fact]
+        public void UiThreadExceptionsOpenOneReportEachWhileTheProgramRuns()
+        {
+            new ExceptionCatcher("https://example.com/bug", "bug@example.com");
+            using (ExceptionReporterTesterForm tester = new ExceptionReporterTesterForm())
+            try
+            {
+                tester.Show();
+
+                Click(tester, "buttonCaughtExceptionTest");
+                Assert.Empty(WaitForReports(0, 500));
+
+                Click(tester, "buttonUnhandledException");
+                Form report = WaitForReports(1, 5000).Single();
+                Assert.Contains("The parameter was invalid", Descendants(report).OfType<TextBox>().Single().Text);
+
+                // The same exception again while its window is open opens no second window.
+                Click(tester, "buttonUnhandledException");
+                Assert.Single(WaitForReports(2, 1000));
+
+                report.Invoke(new MethodInvoker(report.Close));
+                WaitForReports(0, 5000);
+                Click(tester, "buttonUnhandledException");
+                Form again = WaitForReports(1, 5000).Single();
+                again.Invoke(new MethodInvoker(again.Close));
+                Assert.True(tester.Visible);
+            }
+            finally
+            {
+                foreach (Form report in WaitForReports(0, 0))
+                    report.Invoke(new MethodInvoker(report.Close));
+                WaitForReports(0, 5000);
+            }
+        }
+
+        /// <summary>
+        /// Clicks a button of a form with the X pointer, as a user does.
+        /// </summary>
+        internal static void Click(Form form, string buttonName)
+        {
+            Control button = (Control)form.GetType().GetField(buttonName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            System.Drawing.Point point = button.PointToScreen(new System.Drawing.Point(button.Width / 2, button.Height / 2));
+            Application.DoEvents();
+            using (System.Diagnostics.Process xdotool = System.Diagnostics.Process.Start("xdotool", "mousemove " + point.X + " " + point.Y + " click 1"))
+            {
+                xdotool.WaitForExit();
+            }
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Pumps messages until the count of open report windows is the one expected or the time
+        /// runs out, and returns them.
+        /// </summary>
+        private static Form[] WaitForReports(int expected, int milliseconds)
+        {
+            Form[] reports = new Form[0];
+            for (DateTime end = DateTime.Now.AddMilliseconds(milliseconds); ;)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+                reports = Application.OpenForms.OfType<ExceptionVisualizerForm>().Where(f => f.Visible).ToArray();
+                if (reports.Length == expected || DateTime.Now >= end)
+                    break;
+            }
+            return reports;
+        }
+
+        internal static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in Descendants(child))
+                    yield return grandChild;
+            }
+        }
+    }
+}
