@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -114,6 +115,17 @@ namespace Tests
             }
         }
 
+        private static string Xdotool(string arguments)
+        {
+            ProcessStartInfo start = new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false, RedirectStandardOutput = true };
+            using (Process xdotool = Process.Start(start))
+            {
+                string output = xdotool.StandardOutput.ReadToEnd();
+                xdotool.WaitForExit();
+                return output.Trim();
+            }
+        }
+
         /// <summary>
         /// Clicks a button of a form with the X pointer, as a user does.
         /// </summary>
@@ -122,10 +134,7 @@ namespace Tests
             Control button = (Control)form.GetType().GetField(buttonName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
             System.Drawing.Point point = button.PointToScreen(new System.Drawing.Point(button.Width / 2, button.Height / 2));
             Application.DoEvents();
-            using (System.Diagnostics.Process xdotool = System.Diagnostics.Process.Start("xdotool", "mousemove " + point.X + " " + point.Y + " click 1"))
-            {
-                xdotool.WaitForExit();
-            }
+            Xdotool("mousemove " + point.X + " " + point.Y + " click 1");
             Application.DoEvents();
         }
 

@@ -22,6 +22,12 @@ namespace ColorPicker
         private double valuePercent = 0;
 
         /// <summary>
+        /// Held while the bitmap is rebuilt or painted: the eye dropper moves the map from its own
+        /// thread.
+        /// </summary>
+        private object syncOnPaint = new object();
+
+        /// <summary>
         /// Constructs a ColorMap control.
         /// </summary>
         public ColorMap()
@@ -173,6 +179,14 @@ namespace ColorPicker
         /// </summary>
         private void UpdateBackgroundImage()
         {
+            lock (syncOnPaint)
+            {
+                RebuildBackgroundImage();
+            }
+        }
+
+        private void RebuildBackgroundImage()
+        {
             if (backgroundImage != null)
                 backgroundImage.Dispose();
 
@@ -209,7 +223,10 @@ namespace ColorPicker
         {
             base.OnPaint(e);
 
-            e.Graphics.DrawImage(backgroundImage, 0, 0);
+            lock (syncOnPaint)
+            {
+                e.Graphics.DrawImage(backgroundImage, 0, 0);
+            }
 
             int x = (int)(saturationPercent * (Width - 1));
             int y = (int)((1 - valuePercent) * (Height - 1));
