@@ -115,7 +115,7 @@ namespace Tests
             }
         }
 
-        private static string Xdotool(string arguments)
+        internal static string Xdotool(string arguments)
         {
             ProcessStartInfo start = new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false, RedirectStandardOutput = true };
             using (Process xdotool = Process.Start(start))

@@ -48,14 +48,6 @@ namespace Tests
             }
         }
 
-        private static void Xdotool(string arguments)
-        {
-            using (System.Diagnostics.Process xdotool = System.Diagnostics.Process.Start("xdotool", arguments))
-            {
-                xdotool.WaitForExit();
-            }
-        }
-
         /// <summary>
         /// Runs a test on a started overlay with the default settings, and closes it after.
         /// </summary>
@@ -136,12 +128,12 @@ namespace Tests
                 form.HideOverlay();
                 Setting("Hue", 10d);
                 for (int i = 0; i < 3; ++i)
-                    Xdotool("keydown Escape sleep 0.05 keyup Escape sleep 0.05");
+                    ExceptionReporterTests.Xdotool("keydown Escape sleep 0.05 keyup Escape sleep 0.05");
                 Pump(() => form.IsOverlayVisible);
                 Assert.True(form.IsOverlayVisible);
                 Assert.Equal(158d, Setting("Hue"));
 
-                Xdotool("keydown Escape sleep 1.5 keyup Escape");
+                ExceptionReporterTests.Xdotool("keydown Escape sleep 1.5 keyup Escape");
                 Pump(() => form.IsDisposed);
                 Assert.True(form.IsDisposed);
             });

@@ -22,7 +22,7 @@ namespace ColorPicker
         private double valuePercent = 0;
 
         /// <summary>
-        /// Held while the bitmap is rebuilt or painted: the eye dropper moves the map from its own
+        /// Held while the bitmap is swapped or painted: the eye dropper moves the map from its own
         /// thread.
         /// </summary>
         private object syncOnPaint = new object();
@@ -179,17 +179,6 @@ namespace ColorPicker
         /// </summary>
         private void UpdateBackgroundImage()
         {
-            lock (syncOnPaint)
-            {
-                RebuildBackgroundImage();
-            }
-        }
-
-        private void RebuildBackgroundImage()
-        {
-            if (backgroundImage != null)
-                backgroundImage.Dispose();
-
             int w = Math.Max(1, Width);
             int h = Math.Max(1, Height);
             int[] pixels = new int[w * h];
@@ -202,11 +191,19 @@ namespace ColorPicker
                     pixels[y * w + x] = ColorUtilities.HSVToColor(modeValueHue, x / (double)Math.Max(1, w - 1), value).ToArgb();
             }
 
-            backgroundImage = new Bitmap(w, h, PixelFormat.Format32bppArgb);
-            BitmapData data = backgroundImage.LockBits(new Rectangle(0, 0, w, h), ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
+            Bitmap image = new Bitmap(w, h, PixelFormat.Format32bppArgb);
+            BitmapData data = image.LockBits(new Rectangle(0, 0, w, h), ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
             for (int y = 0; y < h; ++y)
                 Marshal.Copy(pixels, y * w, data.Scan0 + y * data.Stride, w);
-            backgroundImage.UnlockBits(data);
+            image.UnlockBits(data);
+
+            // Only the swap is locked, so a paint never draws a bitmap that is being disposed.
+            lock (syncOnPaint)
+            {
+                if (backgroundImage != null)
+                    backgroundImage.Dispose();
+                backgroundImage = image;
+            }
         }
 
         #endregion Private Methods

@@ -15,6 +15,7 @@ namespace MouseKeyboardLibrary
 
         private byte[] previous = new byte[32];
         private DateTime[] nextRepeat = new DateTime[256];
+        private uint delay, interval;
 
         public event KeyEventHandler KeyDown;
 
@@ -23,8 +24,8 @@ namespace MouseKeyboardLibrary
             byte[] keys = new byte[32];
             XQueryKeymap(display, keys);
 
-            uint delay, interval;
-            if (!XkbGetAutoRepeatRate(display, XkbUseCoreKbd, out delay, out interval))
+            // The keyboard's repeat rate is read once; Xvfb's own is 660 ms, then every 40 ms.
+            if (delay == 0 && !XkbGetAutoRepeatRate(display, XkbUseCoreKbd, out delay, out interval))
             {
                 delay = 660;
                 interval = 40;
