@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -113,6 +114,66 @@ namespace Tests
                     report.Invoke(new MethodInvoker(report.Close));
                 WaitForReports(0, 5000);
             }
+        }
+
+        [Fact]
+        public void ThreadExceptionShowsAModalReportThenTheProgramEnds()
+        {
+            string exe = Path.Combine(Path.GetDirectoryName(typeof(ExceptionCatcher).Assembly.Location), "ExceptionReporter.exe");
+            using (Process tester = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false }))
+            {
+                try
+                {
+                    string window = WaitForWindow(tester, "ErrorReporter Test Program");
+                    // The red button at (16, 14), 103 by 35 in the designer's 531 by 423 client area.
+                    int[] geometry = Geometry(window);
+                    Xdotool("mousemove " + (geometry[0] + 67 * geometry[2] / 531) + " " + (geometry[1] + 31 * geometry[3] / 423) + " click 1");
+
+                    string report = WaitForWindow(tester, "^Error Report$");
+                    Assert.False(tester.HasExited);
+                    geometry = Geometry(report);
+                    // Close, clicked again while the window may not yet take input.
+                    for (int i = 0; i < 5 && !tester.HasExited; ++i)
+                    {
+                        Xdotool("mousemove " + (geometry[0] + geometry[2] - 50) + " " + (geometry[1] + geometry[3] - 18) + " click 1");
+                        tester.WaitForExit(2000);
+                    }
+                    Assert.True(tester.HasExited);
+                    Assert.Equal(0, tester.ExitCode);
+                }
+                finally
+                {
+                    if (!tester.HasExited)
+                        tester.Kill();
+                }
+            }
+        }
+
+        private static string WaitForWindow(Process process, string name)
+        {
+            for (int i = 0; i < 100; ++i)
+            {
+                string found = Xdotool("search --onlyvisible --pid " + process.Id + " --name \"" + name + "\"");
+                if (found.Length > 0)
+                {
+                    // Time for the window to be drawn and take input.
+                    Thread.Sleep(500);
+                    return found.Split('\n')[0];
+                }
+                Thread.Sleep(100);
+            }
+            throw new TimeoutException(name);
+        }
+
+        /// <summary>
+        /// X, Y, width and height of a window.
+        /// </summary>
+        private static int[] Geometry(string window)
+        {
+            string[] lines = Xdotool("getwindowgeometry " + window).Split('\n');
+            string[] position = lines[1].Split(':')[1].Trim().Split(' ')[0].Split(',');
+            string[] size = lines[2].Split(':')[1].Trim().Split('x');
+            return new[] { int.Parse(position[0]), int.Parse(position[1]), int.Parse(size[0]), int.Parse(size[1]) };
         }
 
         internal static string Xdotool(string arguments)

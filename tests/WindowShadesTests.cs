@@ -63,6 +63,9 @@ namespace Tests
             }
             finally
             {
+                // The tray icon is disposed here, not by a finalizer after Mono's X connection is
+                // gone at exit.
+                Field<NotifyIcon>(form, "notifyIcon1").Dispose();
                 if (!form.IsDisposed)
                     form.Close();
                 // The first commit leaves the hooks running after the overlay closes.
@@ -193,6 +196,50 @@ namespace Tests
                 Assert.Equal(ColorUtilities.HSVToColor(200, 1, 0.48).R, Field<ColorTrackBar>(dialog, "hueRedColorTrackBar").Value);
                 Assert.Equal(FormStartPosition.Manual, dialog.StartPosition);
                 Assert.Equal(new Point(50, 60), dialog.Location);
+            });
+        }
+
+        [Fact]
+        public void EyeDropperFollowsTheScreenColourWhileItsButtonIsHeld()
+        {
+            WithOverlay(form =>
+            {
+                // The overlay would take the press under Xvfb; sampling hides it anyway.
+                form.HideOverlay();
+                Field<ToolStripMenuItem>(form, "colorSettingsToolStripMenuItem").PerformClick();
+                FormColorSettings dialog = Field<FormColorSettings>(form, "formColorSettings");
+                using (Form sample = new Form())
+                {
+                    sample.BackColor = Color.FromArgb(40, 80, 200);
+                    sample.StartPosition = FormStartPosition.Manual;
+                    sample.Bounds = new Rectangle(0, 0, 100, 100);
+                    sample.Show();
+                    Pump(() => false, 500);
+
+                    Button dropper = Field<Button>(dialog, "eyeDropperButton");
+                    Point press = dropper.PointToScreen(new Point(dropper.Width / 2, dropper.Height / 2));
+                    double hue, saturation, value;
+                    ColorUtilities.ColorToHSV(sample.BackColor, out hue, out saturation, out value);
+                    try
+                    {
+                        ExceptionReporterTests.Xdotool("mousemove " + press.X + " " + press.Y + " mousedown 1");
+                        Pump(() => form.IsLeftMouseButtonDown);
+                        ExceptionReporterTests.Xdotool("mousemove 50 50");
+                        Pump(() => Math.Abs(dialog.Shade.Hue - hue) < 1);
+                    }
+                    finally
+                    {
+                        ExceptionReporterTests.Xdotool("mouseup 1");
+                        Pump(() => !form.IsLeftMouseButtonDown);
+                    }
+
+                    Assert.Equal(hue, dialog.Shade.Hue, 0);
+                    Assert.Equal(saturation * 100, dialog.Shade.Saturation, 0);
+                    Button save = Field<Button>(dialog, "saveButton");
+                    Assert.True(save.Enabled);
+                    // No unsaved-changes question when the test closes the dialog.
+                    save.Enabled = false;
+                }
             });
         }
 

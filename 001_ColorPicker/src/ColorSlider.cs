@@ -539,9 +539,11 @@ namespace ColorPicker
         private void ThreadedRefresh(object obj)
         {
             // Thread-pool callers arrive here off the UI thread. The call re-posts itself to the
-            // UI thread before touching the bitmap or calling Refresh. The argument is a boxed
-            // bool: true rebuilds the gradient bitmap first, false only repaints.
-            if (InvokeRequired)
+            // UI thread before touching the bitmap or calling Refresh, while the control has a
+            // window to post to; without one (not yet shown, or already closed) the bitmap is
+            // rebuilt here and there is nothing to repaint. The argument is a boxed bool: true
+            // rebuilds the gradient bitmap first, false only repaints.
+            if (InvokeRequired && IsHandleCreated)
             {
                 this.BeginInvoke(new MethodInvoker(
                     delegate { ThreadedRefresh(obj); }));
