@@ -91,6 +91,18 @@ namespace Tests
         }
 
         [Fact]
+        public void ADisplayChangeRefitsTheOverlay()
+        {
+            WithOverlay(form =>
+            {
+                form.Bounds = new Rectangle(10, 10, 50, 50);
+                typeof(FormMain).GetMethod("SystemEvents_UserPreferenceChanged", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(form, new object[] { null, new UserPreferenceChangedEventArgs(UserPreferenceCategory.Desktop) });
+                Assert.Equal(Screen.PrimaryScreen.Bounds, form.Bounds);
+            });
+        }
+
+        [Fact]
         public void TrayLeftClickAndMenuToggleTheOverlay()
         {
             WithOverlay(form =>
