@@ -36,6 +36,41 @@ namespace Tests
         }
 
         [Fact]
+        public void ShiftSnapsTheSliderToEighths()
+        {
+            using (Form form = new Form())
+            {
+                PressableSlider slider = new PressableSlider { Width = 111, Height = 40 };
+                form.Controls.Add(slider);
+                form.Show();
+                // Without a window manager the keys go to the window under the pointer.
+                Point over = slider.PointToScreen(new Point(100, 20));
+                ExceptionReporterTests.Xdotool("mousemove " + over.X + " " + over.Y + " sleep 0.1 keydown shift");
+                try
+                {
+                    for (int i = 0; i < 20 && (Control.ModifierKeys & Keys.Shift) == 0; ++i)
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(20);
+                    }
+                    // x = 38 is 0.33 of the track, which snaps to 0.375.
+                    slider.Press(38, 20);
+                }
+                finally
+                {
+                    ExceptionReporterTests.Xdotool("keyup shift");
+                    for (int i = 0; i < 20 && (Control.ModifierKeys & Keys.Shift) != 0; ++i)
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(20);
+                    }
+                }
+
+                Assert.Equal(0.375, slider.ValuePercent, 6);
+            }
+        }
+
+        [Fact]
         public void SliderRangeClipsValueAndKeepsMinimumBelowMaximum()
         {
             ColorSlider slider = new ColorSlider();

@@ -120,22 +120,25 @@ namespace Tests
         public void ThreadExceptionShowsAModalReportThenTheProgramEnds()
         {
             string exe = Path.Combine(Path.GetDirectoryName(typeof(ExceptionCatcher).Assembly.Location), "ExceptionReporter.exe");
+            // Windows that this test process itself may still show are not the tester's.
+            string[] existing = Windows("ErrorReporter Test Program").Concat(Windows("^Error Report$")).ToArray();
             using (Process tester = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false }))
             {
                 try
                 {
-                    string window = WaitForWindow(tester, "ErrorReporter Test Program");
+                    string window = WaitForNewWindow("ErrorReporter Test Program", existing);
                     // The red button at (16, 14), 103 by 35 in the designer's 531 by 423 client area.
                     int[] geometry = Geometry(window);
                     Xdotool("mousemove " + (geometry[0] + 67 * geometry[2] / 531) + " " + (geometry[1] + 31 * geometry[3] / 423) + " click 1");
 
-                    string report = WaitForWindow(tester, "^Error Report$");
+                    string report = WaitForNewWindow("^Error Report$", existing);
                     Assert.False(tester.HasExited);
-                    geometry = Geometry(report);
-                    // Close, clicked again while the window may not yet take input.
+                    // Close, clicked again while the window may not yet be placed or take input.
+                    // There is no window manager to keep the modal window above the tester.
                     for (int i = 0; i < 5 && !tester.HasExited; ++i)
                     {
-                        Xdotool("mousemove " + (geometry[0] + geometry[2] - 50) + " " + (geometry[1] + geometry[3] - 18) + " click 1");
+                        geometry = Geometry(report);
+                        Xdotool("windowraise " + report + " mousemove " + (geometry[0] + geometry[2] - 50) + " " + (geometry[1] + geometry[3] - 18) + " click 1");
                         tester.WaitForExit(2000);
                     }
                     Assert.True(tester.HasExited);
@@ -149,16 +152,27 @@ namespace Tests
             }
         }
 
-        private static string WaitForWindow(Process process, string name)
+        /// <summary>
+        /// The visible windows whose name matches.
+        /// </summary>
+        private static string[] Windows(string name)
+        {
+            return Xdotool("search --onlyvisible --name \"" + name + "\"").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+        }
+
+        /// <summary>
+        /// Waits for a window of that name that is not one of those given.
+        /// </summary>
+        private static string WaitForNewWindow(string name, string[] existing)
         {
             for (int i = 0; i < 100; ++i)
             {
-                string found = Xdotool("search --onlyvisible --pid " + process.Id + " --name \"" + name + "\"");
-                if (found.Length > 0)
+                string found = Windows(name).Except(existing).FirstOrDefault();
+                if (found != null)
                 {
                     // Time for the window to be drawn and take input.
                     Thread.Sleep(500);
-                    return found.Split('\n')[0];
+                    return found;
                 }
                 Thread.Sleep(100);
             }

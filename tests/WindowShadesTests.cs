@@ -243,6 +243,9 @@ namespace Tests
                     {
                         ExceptionReporterTests.Xdotool("mouseup 1");
                         Pump(() => !form.IsLeftMouseButtonDown);
+                        // The sampling thread ends its last round before the dialog is closed.
+                        Thread sampling = Field<Thread>(dialog, "eyeDropperThread");
+                        Pump(() => !sampling.IsAlive);
                     }
 
                     Assert.Equal(hue, dialog.Shade.Hue, 0);

@@ -545,8 +545,16 @@ namespace ColorPicker
             // rebuilds the gradient bitmap first, false only repaints.
             if (InvokeRequired && IsHandleCreated)
             {
-                this.BeginInvoke(new MethodInvoker(
-                    delegate { ThreadedRefresh(obj); }));
+                try
+                {
+                    this.BeginInvoke(new MethodInvoker(
+                        delegate { ThreadedRefresh(obj); }));
+                }
+                catch (InvalidOperationException)
+                {
+                    // The window closed in the meantime (ObjectDisposedException is one of
+                    // these), so there is nothing left to repaint.
+                }
                 return;
             }
 
