@@ -216,8 +216,8 @@ namespace Tests
         {
             WithOverlay(form =>
             {
-                // The overlay would take the press under Xvfb; sampling hides it anyway.
-                form.HideOverlay();
+                // The dialog stays above the overlay, so the press reaches the dropper; the
+                // sampling thread hides the overlay and shows it again.
                 Field<ToolStripMenuItem>(form, "colorSettingsToolStripMenuItem").PerformClick();
                 FormColorSettings dialog = Field<FormColorSettings>(form, "formColorSettings");
                 using (Form sample = new Form())
@@ -238,6 +238,7 @@ namespace Tests
                         Pump(() => form.IsLeftMouseButtonDown);
                         ExceptionReporterTests.Xdotool("mousemove 50 50");
                         Pump(() => Math.Abs(dialog.Shade.Hue - hue) < 1);
+                        Assert.False(form.Visible);
                     }
                     finally
                     {
@@ -245,11 +246,16 @@ namespace Tests
                         Pump(() => !form.IsLeftMouseButtonDown);
                         // The sampling thread ends its last round before the dialog is closed.
                         Thread sampling = Field<Thread>(dialog, "eyeDropperThread");
-                        Pump(() => !sampling.IsAlive);
+                        Pump(() => sampling == null || !sampling.IsAlive);
                     }
 
                     Assert.Equal(hue, dialog.Shade.Hue, 0);
                     Assert.Equal(saturation * 100, dialog.Shade.Saturation, 0);
+                    Pump(() => form.Visible);
+                    Assert.True(form.Visible);
+                    // Shown from the sampling thread, the overlay still answers a toggle.
+                    form.ToggleOverlay();
+                    Assert.False(form.Visible);
                     Button save = Field<Button>(dialog, "saveButton");
                     Assert.True(save.Enabled);
                     // No unsaved-changes question when the test closes the dialog.

@@ -664,6 +664,14 @@ namespace WindowShades
         /// </summary>
         public void HideOverlay()
         {
+            // The overlay is hidden on its own thread: Mono's X11 driver hangs when a form is
+            // shown or hidden from another one. Invoke returns once it is hidden.
+            if (InvokeRequired)
+            {
+                Invoke(new MethodInvoker(HideOverlay));
+                return;
+            }
+
             // Setting Checked to a value it already has raises no CheckedChanged, so hiding an
             // overlay that is already hidden does nothing.
             toggleShadesToolStripMenuItem.Checked = false;
@@ -674,6 +682,12 @@ namespace WindowShades
         /// </summary>
         public void ShowOverlay()
         {
+            if (InvokeRequired)
+            {
+                Invoke(new MethodInvoker(ShowOverlay));
+                return;
+            }
+
             toggleShadesToolStripMenuItem.Checked = true;
         }
 

@@ -148,13 +148,32 @@ int GetClassName(void *hWnd, char *buffer, int size)
     END(length);
 }
 
-/* Only the Z order is served: HWND_TOP and HWND_TOPMOST raise the top-level window. */
+/* Only the Z order is served: HWND_TOP and HWND_TOPMOST raise the top-level window. As Windows
+ * keeps owned windows above their owner, the mapped top-level windows that are transient for it
+ * (Mono's owned forms) stay above it, in their order among themselves. A stack that is already
+ * in that order is left as it is, so that nothing is exposed and redrawn. */
 int SetWindowPos(void *hWnd, intptr_t after, int x, int y, int cx, int cy, unsigned int flags)
 {
     BEGIN(0)
     Window top = top_level((Window)hWnd);
     if (top && !(flags & SWP_NOZORDER) && (after == HWND_TOP || after == HWND_TOPMOST)) {
-        XRaiseWindow(dpy, top);
+        Window root, parent, owner, *children = NULL;
+        unsigned int count = 0;
+        XQueryTree(dpy, DefaultRootWindow(dpy), &root, &parent, &children, &count);
+        /* The children come bottom first; the stack is listed top first. */
+        Window stack[count + 1];
+        int used = 0;
+        for (unsigned int i = count; i-- > 0;) {
+            XWindowAttributes attributes;
+            if (XGetTransientForHint(dpy, children[i], &owner) && owner == top
+                && XGetWindowAttributes(dpy, children[i], &attributes) && attributes.map_state == IsViewable)
+                stack[used++] = children[i];
+        }
+        stack[used++] = top;
+        if (children)
+            XFree(children);
+        XRaiseWindow(dpy, stack[0]);
+        XRestackWindows(dpy, stack, used);
         XFlush(dpy);
     }
     END(top != 0);
