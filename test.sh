@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
-# Builds every part and runs all the tests under Mono, on an Xvfb of its own when no DISPLAY is
-# set. The tests keep their settings and registry in a home folder of their own.
+# Builds every part and runs all the tests under Mono, on an Xvfb of its own with a system tray
+# (trayer) when no DISPLAY is set. The tests keep their settings and registry in a home folder of
+# their own.
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build Projects.sln -nologo -v q
@@ -12,6 +13,7 @@ if [ -z "${DISPLAY:-}" ]; then
   trap 'kill $xvfb; rm -f "$number"' EXIT
   while [ ! -s "$number" ]; do sleep 0.1; done
   export DISPLAY=":$(cat "$number")"
+  trayer --edge top --align right >/dev/null 2>&1 &
 fi
 export HOME="$(mktemp -d)"
 mono "$runner" tests/bin/Debug/Tests.dll -parallel none -noshadow -noappdomain

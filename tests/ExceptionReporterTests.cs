@@ -155,7 +155,7 @@ namespace Tests
         /// <summary>
         /// The visible windows whose name matches.
         /// </summary>
-        private static string[] Windows(string name)
+        internal static string[] Windows(string name)
         {
             return Xdotool("search --onlyvisible --name \"" + name + "\"").Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
         }
@@ -163,7 +163,7 @@ namespace Tests
         /// <summary>
         /// Waits for a window of that name that is not one of those given.
         /// </summary>
-        private static string WaitForNewWindow(string name, string[] existing)
+        internal static string WaitForNewWindow(string name, string[] existing)
         {
             for (int i = 0; i < 100; ++i)
             {

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -63,9 +64,6 @@ namespace Tests
             }
             finally
             {
-                // The tray icon is disposed here, not by a finalizer after Mono's X connection is
-                // gone at exit.
-                Field<NotifyIcon>(form, "notifyIcon1").Dispose();
                 if (!form.IsDisposed)
                     form.Close();
                 // The first commit leaves the hooks running after the overlay closes.
@@ -136,7 +134,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ThreeEscapesResetTheSettingsAndSixExit()
+        public void ThreeEscapesResetTheSettings()
         {
             WithOverlay(form =>
             {
@@ -147,11 +145,31 @@ namespace Tests
                 Pump(() => form.IsOverlayVisible);
                 Assert.True(form.IsOverlayVisible);
                 Assert.Equal(158d, Setting("Hue"));
-
-                ExceptionReporterTests.Xdotool("keydown Escape sleep 1.5 keyup Escape");
-                Pump(() => form.IsDisposed);
-                Assert.True(form.IsDisposed);
             });
+        }
+
+        [Fact]
+        public void SixEscapesEndTheProgram()
+        {
+            // Run as its own process, with the tray that test.sh starts, so its exit is seen.
+            string exe = typeof(FormMain).Assembly.Location;
+            string[] existing = ExceptionReporterTests.Windows("^WindowShades$");
+            using (Process program = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false }))
+            {
+                try
+                {
+                    ExceptionReporterTests.WaitForNewWindow("^WindowShades$", existing);
+                    for (int i = 0; i < 6; ++i)
+                        ExceptionReporterTests.Xdotool("keydown Escape sleep 0.05 keyup Escape sleep 0.05");
+                    Assert.True(program.WaitForExit(10000));
+                    Assert.Equal(0, program.ExitCode);
+                }
+                finally
+                {
+                    if (!program.HasExited)
+                        program.Kill();
+                }
+            }
         }
 
         [Fact]

@@ -575,8 +575,10 @@ namespace WindowShades
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             // The thread and hooks are stopped before the base close runs, so the loop does not
-            // keep reordering a window that is closing.
+            // keep reordering a window that is closing. Mono's NotifyIcon is not in components,
+            // so the tray icon is disposed here.
             StopKeepTopMostThread();
+            notifyIcon1.Dispose();
             base.OnFormClosed(e);
         }
 
