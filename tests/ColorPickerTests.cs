@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using ColorPicker;
 using Xunit;
@@ -9,7 +10,7 @@ namespace Tests
     public class ColorPickerTests
     {
         /// <summary>
-        /// A slider that a test can press as the mouse does.
+        /// A slider that a test can press as the mouse does, and paint as its window does.
         /// </summary>
         private class PressableSlider : ColorSlider
         {
@@ -17,22 +18,37 @@ namespace Tests
             {
                 OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
             }
+
+            public Bitmap Draw()
+            {
+                Bitmap bitmap = new Bitmap(Width, Height);
+                using (Graphics g = Graphics.FromImage(bitmap))
+                    OnPaint(new PaintEventArgs(g, ClientRectangle));
+                return bitmap;
+            }
         }
 
         [Fact]
         public void SliderClickSetsPositionAndRaisesValueChangedOnce()
         {
-            PressableSlider slider = new PressableSlider { Width = 111, Height = 40 };
-            int changes = 0;
-            slider.ValueChanged += (sender, e) => changes++;
+            using (PressableSlider slider = new PressableSlider())
+            {
+                // With a window, the gradient that a resize queues is drawn on the window's
+                // thread when it next handles its messages, so this paint comes before it.
+                slider.CreateControl();
+                slider.Size = new Size(111, 40);
+                slider.Draw().Dispose();
+                int changes = 0;
+                slider.ValueChanged += (sender, e) => changes++;
 
-            // The track runs from x = 5 to x = Width - 6, so x = 55 is the middle.
-            slider.Press(55, 20);
-            slider.Press(55, 20);
+                // The track runs from x = 5 to x = Width - 6, so x = 55 is the middle.
+                slider.Press(55, 20);
+                slider.Press(55, 20);
 
-            Assert.Equal(0.5, slider.ValuePercent, 6);
-            Assert.Equal(180, slider.Value, 6);
-            Assert.Equal(1, changes);
+                Assert.Equal(0.5, slider.ValuePercent, 6);
+                Assert.Equal(180, slider.Value, 6);
+                Assert.Equal(1, changes);
+            }
         }
 
         [Fact]
@@ -40,8 +56,10 @@ namespace Tests
         {
             using (Form form = new Form())
             {
-                PressableSlider slider = new PressableSlider { Width = 111, Height = 40 };
+                // Away from the form's corner, where its bounds and its client area differ.
+                PressableSlider slider = new PressableSlider { Left = 150, Top = 60, Width = 111, Height = 40 };
                 form.Controls.Add(slider);
+                Bitmap shifted;
                 form.Show();
                 // Without a window manager the keys go to the window under the pointer.
                 Point over = slider.PointToScreen(new Point(100, 20));
@@ -55,6 +73,7 @@ namespace Tests
                     }
                     // x = 38 is 0.33 of the track, which snaps to 0.375.
                     slider.Press(38, 20);
+                    shifted = slider.Draw();
                 }
                 finally
                 {
@@ -67,6 +86,9 @@ namespace Tests
                 }
 
                 Assert.Equal(0.375, slider.ValuePercent, 6);
+                // The guide line at the first eighth, x = 17, is drawn only while Shift is held.
+                Bitmap plain = slider.Draw();
+                Assert.Contains(Enumerable.Range(6, 28), y => shifted.GetPixel(17, y) != plain.GetPixel(17, y));
             }
         }
 

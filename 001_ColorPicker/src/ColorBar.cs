@@ -89,6 +89,21 @@ namespace ColorPicker
                 checkerBrush.Dispose();
         }
 
+        /// <summary>
+        /// Frees the bitmap and brush when the control is disposed, e.g. when its form closes;
+        /// Dispose keeps the finalizer above from running.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                backgroundImage.Dispose();
+                checkerBrush.Dispose();
+            }
+
+            base.Dispose(disposing);
+        }
+
         #region Private Methods
         private double _hue;
         private double _saturation;

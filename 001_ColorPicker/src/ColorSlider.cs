@@ -45,6 +45,10 @@ namespace ColorPicker
                 ControlStyles.UserPaint |
                 ControlStyles.AllPaintingInWmPaint |
                 ControlStyles.OptimizedDoubleBuffer, true);
+
+            // The first paint may come before the rebuild that a resize queues, so the control
+            // starts with a bitmap to draw.
+            UpdateBackgroundImage();
         }
 
         /// <summary>
@@ -69,6 +73,21 @@ namespace ColorPicker
 
             if (backgroundPen != null)
                 backgroundPen.Dispose();
+        }
+
+        /// <summary>
+        /// Frees the bitmap, pens and brush when the control is disposed, e.g. when its form
+        /// closes; Dispose keeps the finalizer above from running.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            base.Dispose(disposing);
+
+            // Under the lock of UpdateBackgroundImage, which skips a rebuild queued before this.
+            if (disposing)
+                lock (syncOnPaint)
+                    foreach (IDisposable resource in new IDisposable[] { backgroundImage, checkerBrush, shiftKeyDashedLinePen, sliderJoinerHorizontalDashedLinePen, sliderJoinerVerticalDashedLinePen, backgroundPen })
+                        resource.Dispose();
         }
 
         /// <summary>
@@ -99,6 +118,9 @@ namespace ColorPicker
             // recreated here.
             lock (syncOnPaint)
             {
+                if (IsDisposed)
+                    return;
+
                 try
                 {
                     if (backgroundImage != null)
@@ -299,7 +321,7 @@ namespace ColorPicker
                     // The nine dashed lines at eighths appear only while Shift is held and the
                     // cursor is over the control. snapLinesDrawn tells OnMouseLeave to repaint
                     // them away.
-                    if ((ModifierKeys & Keys.Shift) != 0 && this.Bounds.Contains(this.PointToClient(Control.MousePosition)))
+                    if ((ModifierKeys & Keys.Shift) != 0 && this.ClientRectangle.Contains(this.PointToClient(Control.MousePosition)))
                     {
                         snapLinesDrawn = true;
                         float overRange = (Height - 11) / 8f;
@@ -354,7 +376,7 @@ namespace ColorPicker
                 }
                 else // orientation == Orientation.Horizontal
                 {
-                    if ((ModifierKeys & Keys.Shift) != 0 && this.Bounds.Contains(this.PointToClient(Control.MousePosition)))
+                    if ((ModifierKeys & Keys.Shift) != 0 && this.ClientRectangle.Contains(this.PointToClient(Control.MousePosition)))
                     {
                         snapLinesDrawn = true;
                         float overRange = (Width - 11) / 8f;
