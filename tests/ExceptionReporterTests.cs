@@ -1,4 +1,5 @@
 using System;
+using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -6,6 +7,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ExceptionReporter;
+using Microsoft.CSharp;
 using Xunit;
 
 namespace Tests
@@ -133,15 +135,8 @@ namespace Tests
 
                     string report = WaitForNewWindow("^Error Report$", existing);
                     Assert.False(tester.HasExited);
-                    // Close, clicked again while the window may not yet be placed or take input.
                     // There is no window manager to keep the modal window above the tester.
-                    for (int i = 0; i < 5 && !tester.HasExited; ++i)
-                    {
-                        geometry = Geometry(report);
-                        Xdotool("windowraise " + report + " mousemove " + (geometry[0] + geometry[2] - 50) + " " + (geometry[1] + geometry[3] - 18) + " click 1");
-                        tester.WaitForExit(2000);
-                    }
-                    Assert.True(tester.HasExited);
+                    CloseUntilExit(report, tester);
                     Assert.Equal(0, tester.ExitCode);
                 }
                 finally
@@ -150,6 +145,48 @@ namespace Tests
                         tester.Kill();
                 }
             }
+        }
+
+        [Fact]
+        public void AFailedReportShowsTheFallbackReportBeforeTheProgramEnds()
+        {
+            // A program whose report fails, as it passes no exception; built beside the reporter.
+            string reporter = typeof(ExceptionCatcher).Assembly.Location;
+            CompilerParameters parameters = new CompilerParameters(new[] { reporter }, Path.Combine(Path.GetDirectoryName(reporter), "FailedReport.exe")) { GenerateExecutable = true };
+            CompilerResults program = new CSharpCodeProvider().CompileAssemblyFromSource(parameters,
+                "class FailedReport { static void Main() { new ExceptionReporter.ExceptionCatcher(\"https://example.com/bug\", \"bug@example.com\").ReportException(null, false); } }");
+            Assert.Empty(program.Errors);
+            string[] existing = Windows("^Error Report$");
+            using (Process failing = Process.Start(new ProcessStartInfo("mono", "\"" + program.PathToAssembly + "\"") { UseShellExecute = false }))
+            {
+                try
+                {
+                    string report = WaitForNewWindow("^Error Report$", existing);
+                    Assert.False(failing.HasExited);
+                    CloseUntilExit(report, failing);
+                    Assert.Equal(0, failing.ExitCode);
+                }
+                finally
+                {
+                    if (!failing.HasExited)
+                        failing.Kill();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Clicks Close on a report window, again while the window may not yet be placed or take
+        /// input, until the program that shows it ends.
+        /// </summary>
+        private static void CloseUntilExit(string report, Process program)
+        {
+            for (int i = 0; i < 5 && !program.HasExited; ++i)
+            {
+                int[] geometry = Geometry(report);
+                Xdotool("windowraise " + report + " mousemove " + (geometry[0] + geometry[2] - 50) + " " + (geometry[1] + geometry[3] - 18) + " click 1");
+                program.WaitForExit(2000);
+            }
+            Assert.True(program.HasExited);
         }
 
         /// <summary>

@@ -28,7 +28,7 @@ namespace ExceptionReporter
 		/// <summary>
 		/// Exceptions that have a report window open. Entries are matched by content through
 		/// CompareExceptions rather than by reference, and each one is removed when its window
-		/// closes.
+		/// closes. Report windows close on threads of their own, so every use locks the list.
 		/// </summary>
 		private List<Exception> reportedExceptions = new List<Exception>();
 			
@@ -101,15 +101,18 @@ namespace ExceptionReporter
 				// The flag is true when no matching exception is already tracked, which despite
 				// its name means this exception is new. It is added only in that case, so a
 				// duplicate opens no second window.
-				foreach (Exception exception in reportedExceptions)
+				lock (reportedExceptions)
 				{
-					if (ExceptionUtilities.CompareExceptions(exception, reportedException))
+					foreach (Exception exception in reportedExceptions)
 					{
-						exceptionReportedAlready = false;
-						break;
+						if (ExceptionUtilities.CompareExceptions(exception, reportedException))
+						{
+							exceptionReportedAlready = false;
+							break;
+						}
 					}
+					if (exceptionReportedAlready) reportedExceptions.Add(reportedException);
 				}
-				if (exceptionReportedAlready) reportedExceptions.Add(reportedException);
 
 
 				// Create Exception Information Package
@@ -124,21 +127,26 @@ namespace ExceptionReporter
 					// the other windows below and then shuts down.
 					if (exceptionReportedAlready)
 					{
-						// Keep track of all the windows currently visible
-						Interlocked.Increment(ref reportWindowCount);
-
 						// show the form
 						ExceptionVisualizerForm exceptionVisForm = new ExceptionVisualizerForm(exceptionData);
+
+						// Keep track of all the windows currently visible; counted once the window
+						// exists, so a failed one is not waited for below.
+						Interlocked.Increment(ref reportWindowCount);
+
 						// Closing the window removes the first matching entry, so the same
 						// exception can be reported again later.
 						exceptionVisForm.FormClosed += (sender, e) =>
 							{
-								for (int i = 0; i < reportedExceptions.Count; i++)
+								lock (reportedExceptions)
 								{
-									if (ExceptionUtilities.CompareExceptions(reportedExceptions[i], exceptionData.ExceptionObject))
+									for (int i = 0; i < reportedExceptions.Count; i++)
 									{
-										reportedExceptions.RemoveAt(i);
-										return;
+										if (ExceptionUtilities.CompareExceptions(reportedExceptions[i], exceptionData.ExceptionObject))
+										{
+											reportedExceptions.RemoveAt(i);
+											return;
+										}
 									}
 								}
 							};
@@ -167,6 +175,7 @@ namespace ExceptionReporter
 					// The window gets its own thread and message loop, so the faulting thread is
 					// not blocked and the program carries on.
 					Thread exceptionVisThread = new Thread(new ParameterizedThreadStart(ShowExceptionVisualizerForm));
+					Interlocked.Increment(ref reportWindowCount);
 					exceptionVisThread.Start(exceptionData);
 				}
 				#endregion
@@ -174,8 +183,12 @@ namespace ExceptionReporter
 			catch (Exception ex)
 			{
 				// If reporting itself fails, a fallback report is shown and the program closes
-				// regardless of programMustClose.
+				// regardless of programMustClose, once it and every other report window are closed.
 				EmergencyReporting(ex);
+				while (reportWindowCount != 0)
+				{
+					Thread.Sleep(500);
+				}
 				ShutdownProgram();
 			}
 		}
@@ -188,6 +201,7 @@ namespace ExceptionReporter
 				// program down itself.
 				ExceptionData exceptionData = new ExceptionData(e, OnComposeExceptionText(e), false, true, bugReportLink);
 				Thread exceptionVisThread = new Thread(new ParameterizedThreadStart(ShowExceptionVisualizerForm));
+				Interlocked.Increment(ref reportWindowCount);
 				exceptionVisThread.Start(exceptionData);
 			}
 			catch (Exception ex)
@@ -213,12 +227,12 @@ namespace ExceptionReporter
 
 		}
 
+		/// <summary>
+		/// Runs on a thread of its own. The window is counted by the caller before the thread
+		/// starts, so a waiting shutdown cannot see zero while this window is still being created.
+		/// </summary>
 		private void ShowExceptionVisualizerForm(object obj)
 		{
-			// This is counted before the window exists, so a waiting shutdown cannot see zero
-			// while this window is still being created.
-			Interlocked.Increment(ref reportWindowCount);
-
 			ExceptionData exceptionData = null;
 			try
 			{
@@ -227,12 +241,15 @@ namespace ExceptionReporter
 				ExceptionVisualizerForm exceptionVisForm = new ExceptionVisualizerForm(exceptionData);
 				exceptionVisForm.FormClosed += (sender, e) =>
 					{
-						for (int i = 0; i < reportedExceptions.Count; i++)
+						lock (reportedExceptions)
 						{
-							if (ExceptionUtilities.CompareExceptions(reportedExceptions[i], exceptionData.ExceptionObject))
+							for (int i = 0; i < reportedExceptions.Count; i++)
 							{
-								reportedExceptions.RemoveAt(i);
-								return;
+								if (ExceptionUtilities.CompareExceptions(reportedExceptions[i], exceptionData.ExceptionObject))
+								{
+									reportedExceptions.RemoveAt(i);
+									return;
+								}
 							}
 						}
 					};
