@@ -238,6 +238,9 @@ namespace Tests
                 // sampling thread hides the overlay and shows it again.
                 Field<ToolStripMenuItem>(form, "colorSettingsToolStripMenuItem").PerformClick();
                 FormColorSettings dialog = Field<FormColorSettings>(form, "formColorSettings");
+                // Each sample is applied on the window's thread, as the sliders' own changes are.
+                int otherThreads = 0, own = Thread.CurrentThread.ManagedThreadId;
+                dialog.ShadeChanged += (sender, e) => otherThreads += Thread.CurrentThread.ManagedThreadId != own ? 1 : 0;
                 using (Form sample = new Form())
                 {
                     sample.BackColor = Color.FromArgb(40, 80, 200);
@@ -278,6 +281,7 @@ namespace Tests
                     Assert.True(save.Enabled);
                     // No unsaved-changes question when the test closes the dialog.
                     save.Enabled = false;
+                    Assert.Equal(0, otherThreads);
                 }
             });
         }
@@ -333,6 +337,7 @@ namespace Tests
 
             WindowShade copy = shade.Clone();
             Assert.True(copy == shade);
+            Assert.Single(new[] { shade, copy }.Distinct());
             copy.Opacity = 10;
             Assert.True(copy != shade);
             Assert.Equal(48, shade.Opacity);

@@ -383,35 +383,39 @@ namespace WindowShades {
           owner.HideOverlay();
           while (owner.IsLeftMouseButtonDown) {
             Color color = ColorPicker.EyeDropperUtility.GetPixelAtMousePosition();
-            if (colorSpaceTabControl.SelectedTab == hsvTabPage) {
-              double h, s, v;
-              ColorPicker.ColorUtilities.ColorToHSV(color, out h, out s, out v);
-              // The sliders are set under the guard. The shade is then written once from their
-              // final values, so one sample gives one ShadeChanged, not three.
-              settingSliders = true;
-              hueRedColorTrackBar.Value = h;
-              saturationGreenColorTrackBar.ValuePercent = s;
-              valueBlueColorTrackBar.ValuePercent = v;
-              settingSliders = false;
-              shade.Hue = hueRedColorTrackBar.Value;
-              shade.Saturation = saturationGreenColorTrackBar.Value;
-              shade.Value = valueBlueColorTrackBar.Value;
-              shade.Opacity = opacityColorTrackBar.Value;
-              ApplyColor();
-            } else {
-              settingSliders = true;
-              hueRedColorTrackBar.Value = color.R;
-              saturationGreenColorTrackBar.Value = color.G;
-              valueBlueColorTrackBar.Value = color.B;
-              settingSliders = false;
-              double h, s, v;
-              ColorPicker.ColorUtilities.ColorToHSV(Color.FromArgb((int)hueRedColorTrackBar.Value, (int)saturationGreenColorTrackBar.Value, (int)valueBlueColorTrackBar.Value), out h, out s, out v);
-              shade.Hue = h;
-              shade.Saturation = s * 100;
-              shade.Value = v * 100;
-              shade.Opacity = opacityColorTrackBar.Value;
-              ApplyColor();
-            }
+            // The sliders, the shade and the guard belong to the window's thread, so each sample
+            // is applied there.
+            Invoke(new MethodInvoker(delegate() {
+              if (colorSpaceTabControl.SelectedTab == hsvTabPage) {
+                double h, s, v;
+                ColorPicker.ColorUtilities.ColorToHSV(color, out h, out s, out v);
+                // The sliders are set under the guard. The shade is then written once from their
+                // final values, so one sample gives one ShadeChanged, not three.
+                settingSliders = true;
+                hueRedColorTrackBar.Value = h;
+                saturationGreenColorTrackBar.ValuePercent = s;
+                valueBlueColorTrackBar.ValuePercent = v;
+                settingSliders = false;
+                shade.Hue = hueRedColorTrackBar.Value;
+                shade.Saturation = saturationGreenColorTrackBar.Value;
+                shade.Value = valueBlueColorTrackBar.Value;
+                shade.Opacity = opacityColorTrackBar.Value;
+                ApplyColor();
+              } else {
+                settingSliders = true;
+                hueRedColorTrackBar.Value = color.R;
+                saturationGreenColorTrackBar.Value = color.G;
+                valueBlueColorTrackBar.Value = color.B;
+                settingSliders = false;
+                double h, s, v;
+                ColorPicker.ColorUtilities.ColorToHSV(Color.FromArgb((int)hueRedColorTrackBar.Value, (int)saturationGreenColorTrackBar.Value, (int)valueBlueColorTrackBar.Value), out h, out s, out v);
+                shade.Hue = h;
+                shade.Saturation = s * 100;
+                shade.Value = v * 100;
+                shade.Opacity = opacityColorTrackBar.Value;
+                ApplyColor();
+              }
+            }));
           }
           if (previouslyVisible) {
             owner.ShowOverlay();

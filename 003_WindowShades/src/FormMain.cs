@@ -520,22 +520,25 @@ namespace WindowShades
         private static Rectangle MultiMonitorBounds()
         {
             // The rectangle starts at the origin, so X and Y only move left or up from zero,
-            // following any screen placed at a negative coordinate.
+            // following any screen placed at a negative coordinate; the right and bottom edges
+            // stay where they were and move out to the furthest screen edge.
             var bounds = Rectangle.Empty;
             foreach (Screen screen in Screen.AllScreens)
             {
                 if (screen.Bounds.Location.X < bounds.X)
                 {
+                    bounds.Width += bounds.X - screen.Bounds.Location.X;
                     bounds.X = screen.Bounds.Location.X;
                 }
 
                 if (screen.Bounds.Location.Y < bounds.Y)
                 {
+                    bounds.Height += bounds.Y - screen.Bounds.Location.Y;
                     bounds.Y = screen.Bounds.Location.Y;
                 }
 
-                bounds.Width += screen.Bounds.Width;
-                bounds.Height += screen.Bounds.Height;
+                bounds.Width = Math.Max(bounds.Right, screen.Bounds.Right) - bounds.X;
+                bounds.Height = Math.Max(bounds.Bottom, screen.Bounds.Bottom) - bounds.Y;
             }
             return bounds;
         }

@@ -114,9 +114,9 @@ namespace WindowShades
 
         public override int GetHashCode()
         {
-            // This hash is per instance, so two shades that compare equal can still hash
-            // differently.
-            return base.GetHashCode();
+            // The hash is taken from the four values that Equals compares, so equal shades hash
+            // alike.
+            return Tuple.Create(Hue, Saturation, Value, Opacity).GetHashCode();
         }
 
         public override bool Equals(Object obj)
