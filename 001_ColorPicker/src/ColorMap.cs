@@ -22,8 +22,7 @@ namespace ColorPicker
         private double valuePercent = 0;
 
         /// <summary>
-        /// Held while the bitmap is swapped or painted: the eye dropper moves the map from its own
-        /// thread.
+        /// Held while the bitmap is swapped, painted or freed.
         /// </summary>
         private object syncOnPaint = new object();
 
@@ -214,6 +213,18 @@ namespace ColorPicker
         {
             base.OnResize(e);
             UpdateBackgroundImage();
+        }
+
+        /// <summary>
+        /// Frees the bitmap when the control is disposed, e.g. when its form closes.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                lock (syncOnPaint)
+                    backgroundImage.Dispose();
+
+            base.Dispose(disposing);
         }
 
         protected override void OnPaint(PaintEventArgs e)
