@@ -563,8 +563,9 @@ namespace ColorPicker
             // Thread-pool callers arrive here off the UI thread. The call re-posts itself to the
             // UI thread before touching the bitmap or calling Refresh, while the control has a
             // window to post to; without one (not yet shown, or already closed) the bitmap is
-            // rebuilt here and there is nothing to repaint. The argument is a boxed bool: true
-            // rebuilds the gradient bitmap first, false only repaints.
+            // rebuilt here, unless the control is disposed, and there is nothing to repaint.
+            // The argument is a boxed bool: true rebuilds the gradient bitmap first, false only
+            // repaints.
             if (InvokeRequired && IsHandleCreated)
             {
                 try
