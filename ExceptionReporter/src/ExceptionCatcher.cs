@@ -97,21 +97,20 @@ namespace ExceptionReporter
 					throw new ArgumentNullException("reportedException");
 
 				// Exception tracking.
-				bool exceptionReportedAlready = true;
-				// The flag is true when no matching exception is already tracked, which despite
-				// its name means this exception is new. It is added only in that case, so a
-				// duplicate opens no second window.
+				bool exceptionIsNew = true;
+				// The flag stays true when no matching exception is already tracked. A new
+				// exception is added only in that case, so a duplicate opens no second window.
 				lock (reportedExceptions)
 				{
 					foreach (Exception exception in reportedExceptions)
 					{
 						if (ExceptionUtilities.CompareExceptions(exception, reportedException))
 						{
-							exceptionReportedAlready = false;
+							exceptionIsNew = false;
 							break;
 						}
 					}
-					if (exceptionReportedAlready) reportedExceptions.Add(reportedException);
+					if (exceptionIsNew) reportedExceptions.Add(reportedException);
 				}
 
 
@@ -125,7 +124,7 @@ namespace ExceptionReporter
 				{
 					// Only a new exception gets a window of its own. A duplicate still waits for
 					// the other windows below and then shuts down.
-					if (exceptionReportedAlready)
+					if (exceptionIsNew)
 					{
 						// show the form
 						ExceptionVisualizerForm exceptionVisForm = new ExceptionVisualizerForm(exceptionData);
@@ -170,7 +169,7 @@ namespace ExceptionReporter
 
 				#region Allow the program to keep running
 
-				else if (exceptionReportedAlready)
+				else if (exceptionIsNew)
 				{
 					// The window gets its own thread and message loop, so the faulting thread is
 					// not blocked and the program carries on.
