@@ -145,7 +145,7 @@ namespace WindowShades
             SetPositionAndSize();
 
             bool capturedFloatingChromeTab = false;
-            bool beforeBeforeFloatingChromeTabOverlayWasVisible = false;
+            bool beforeFloatingChromeTabOverlayWasVisible = false;
 
             int escapeKeyPresses = 0;
 
@@ -161,7 +161,7 @@ namespace WindowShades
                         capturedFloatingChromeTab = false;
                         // If the overlay was already off when the drag started, releasing the
                         // button leaves it off.
-                        if (beforeBeforeFloatingChromeTabOverlayWasVisible)
+                        if (beforeFloatingChromeTabOverlayWasVisible)
                         {
                             // ShowOverlay is called from a new background thread rather than
                             // directly inside the hook callback.
@@ -203,7 +203,7 @@ namespace WindowShades
                         // The visibility is remembered before hiding, so the overlay comes back on
                         // release only if it was on when the drag began.
                         capturedFloatingChromeTab = true;
-                        beforeBeforeFloatingChromeTabOverlayWasVisible
+                        beforeFloatingChromeTabOverlayWasVisible
                             = IsOverlayVisible;
                         HideOverlay();
                     }
