@@ -139,7 +139,7 @@ namespace ColorPicker
                 {
                     for (int x = 0; x < backgroundImage.Width; ++x)
                     {
-                        _saturation = (double)x / (double)backgroundImage.Width;
+                        _saturation = (double)x / backgroundImage.Width;
                         p.Color = ColorUtilities.HSVToColor(Hue, _saturation, 1);
                         g.DrawLine(p, x, 0, x, backgroundImage.Height);
                     }
@@ -148,7 +148,7 @@ namespace ColorPicker
                 {
                     for (int x = 0; x < backgroundImage.Width; ++x)
                     {
-                        _value = (double)x / (double)backgroundImage.Width;
+                        _value = (double)x / backgroundImage.Width;
                         p.Color = ColorUtilities.HSVToColor(Hue, 1, _value);
                         g.DrawLine(p, x, 0, x, backgroundImage.Height);
                     }
@@ -163,7 +163,7 @@ namespace ColorPicker
 
                     for (int x = 0; x < backgroundImage.Width; ++x)
                     {
-                        _opacity = x * ((double)255 / (double)backgroundImage.Width);
+                        _opacity = x * (255.0 / backgroundImage.Width);
                         p.Color = Color.FromArgb((int)_opacity, Color.Black);
                         g.DrawLine(p, x, 0, x, backgroundImage.Height);
                     }

@@ -60,11 +60,11 @@ namespace WindowShades
         private const int WS_VISIBLE = 0x10000000;
         private const int WS_CLIPCHILDREN = 0x02000000;
         private const int WS_CLIPSIBLINGS = 0x04000000;
-        private const int WS_EX_LAYERED = unchecked((int)0x00080000);
-        private const int WS_EX_TRANSPARENT = unchecked((int)0x00000020);
-        private const int WS_EX_TOPMOST = unchecked((int)0x00000008);
+        private const int WS_EX_LAYERED = 0x00080000;
+        private const int WS_EX_TRANSPARENT = 0x00000020;
+        private const int WS_EX_TOPMOST = 0x00000008;
         private const int WS_EX_TOOLWINDOW = 0x00000080;
-        private const int WS_EX_NOACTIVATE = unchecked((int)0x08000000);
+        private const int WS_EX_NOACTIVATE = 0x08000000;
 
         private const int StyleFlags = WS_POPUP | WS_VISIBLE | WS_CLIPCHILDREN | WS_CLIPSIBLINGS;
         private const int ExStyleFlags = WS_EX_LAYERED | WS_EX_TRANSPARENT | WS_EX_TOPMOST | WS_EX_TOOLWINDOW | WS_EX_NOACTIVATE;

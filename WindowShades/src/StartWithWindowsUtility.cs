@@ -25,7 +25,7 @@ namespace WindowShades
             {
                 if (value)
                 {
-                    registryKeyAppStartup.SetValue(programName, Application.ExecutablePath.ToString());
+                    registryKeyAppStartup.SetValue(programName, Application.ExecutablePath);
                 }
                 else
                 {
