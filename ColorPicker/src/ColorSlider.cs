@@ -129,8 +129,8 @@ namespace ColorPicker
                     // 1-pixel border on each side. It is drawn at padding + 1, inside the Silver
                     // rectangle. Math.Max keeps it at least 1 by 1 when the control is tiny.
                     backgroundImage = new Bitmap(
-                        Math.Max(1, Width - (padding + padding) - 2),
-                        Math.Max(1, Height - (padding + padding) - 2),
+                        Math.Max(1, Width - doublePadding - 2),
+                        Math.Max(1, Height - doublePadding - 2),
                         System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 
                     int h = backgroundImage.Height;
@@ -313,7 +313,7 @@ namespace ColorPicker
 
                 Graphics g = e.Graphics;
 
-                g.DrawRectangle(Pens.Silver, padding, padding, Width - (padding + padding) - 1, Height - (padding + padding) - 1);
+                g.DrawRectangle(Pens.Silver, padding, padding, Width - doublePadding - 1, Height - doublePadding - 1);
                 g.DrawImage(backgroundImage, padding + 1, padding + 1);
 
                 if (orientation == Orientation.Vertical)
@@ -522,9 +522,9 @@ namespace ColorPicker
         private void SetPosition(Point mouseLocation)
         {
             if (orientation == Orientation.Vertical)
-                SetPosition((mouseLocation.Y - 5) / (double)Math.Max(1, (Height - doublePadding - 1)));
+                SetPosition((mouseLocation.Y - padding) / (double)Math.Max(1, (Height - doublePadding - 1)));
             else
-                SetPosition((mouseLocation.X - 5) / (double)Math.Max(1, (Width - doublePadding - 1)));
+                SetPosition((mouseLocation.X - padding) / (double)Math.Max(1, (Width - doublePadding - 1)));
         }
 
         /// <summary>
